@@ -1,0 +1,31 @@
+/*
+ * When spawned, flashes the level background and shakes the main camera for half a second. Each
+ * frame it moves the camera by a random offset of up to 0.2 units, then puts it back at its start
+ * position.
+ */
+using UnityEngine;
+using System.Collections;
+
+public class Explosion : MonoBehaviour
+{
+    IEnumerator Start()
+    {
+        Transform thisTransform = Camera.main.transform;
+        Vector3 shakeOffset = Vector3.zero;
+        Vector3 startPos = thisTransform.position;
+        float shakeTime = 0.5f;
+        float shakeAmount = 0.2f;
+
+        LevelBackground.instance.PlayFlashEffect();
+        while (shakeTime > 0)
+        {
+            shakeOffset = Random.insideUnitSphere * shakeAmount;
+            shakeTime -= Time.deltaTime;
+            thisTransform.position = startPos + shakeOffset;
+            // Waits one frame before the next offset.
+            yield return 0;
+        }
+        thisTransform.position = startPos;
+        shakeOffset = Vector3.zero;
+    }
+}

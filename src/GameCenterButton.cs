@@ -1,0 +1,7 @@
+using UnityEngine; 
+
+public class GameCenterButton : MonoBehaviour  {
+	void Start (){
+		Destroy(gameObject);
+	}
+}

@@ -1,0 +1,13 @@
+/// <summary>
+/// Deactivates the assigned backdrop and its children on request.
+/// </summary>
+public class StoreBackground : UnityEngine.MonoBehaviour
+{
+	public UnityEngine.GameObject pleaseWaitBackground;
+	
+	public void HideBackground()
+	{
+		// Recursively deactivates the backdrop and every child object.
+		pleaseWaitBackground.SetActiveRecursively(false);
+	}
+}
