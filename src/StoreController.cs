@@ -20,6 +20,36 @@ public class StoreController : MonoBehaviour
 
   void Start()
   {
+    IABAndroid.purchaseSucceededEvent += PurchaseSucceeded;
+    IABAndroid.purchaseFailedEvent += PurchaseFailed;
+  }
+
+  void OnDestroy()
+  {
+    IABAndroid.purchaseSucceededEvent -= PurchaseSucceeded;
+    IABAndroid.purchaseFailedEvent -= PurchaseFailed;
+  }
+
+  private void PurchaseSucceeded( string productId )
+  {
+    int pack = 0;
+    if( productId == Prefs.IAP_5AIRSTRIKES )
+      pack = 5;
+    else if( productId == Prefs.IAP_10AIRSTRIKES )
+      pack = 10;
+    else if( productId == Prefs.IAP_50AIRSTRIKES )
+      pack = 50;
+    else if( productId == Prefs.IAP_100AIRSTRIKES )
+      pack = 100;
+
+    SetAirStrikeCount( AirStrikeCount() + pack );
+    UpdateStrikeCount();
+    EnableButtons();
+  }
+
+  private void PurchaseFailed( string productId )
+  {
+    EnableButtons();
   }
 
   public void ShowPanel()
