@@ -243,10 +243,11 @@ public static class Scenes
         zombie.spatterEffect = spatter;
         GameObject head = Sounding(Obj("Head", root, 0, 1.4f, 10));
         Body(head, true);
-        Box(head, 0.9f, 0.9f, true);
         zombie.headJoint = Add<HingeJoint>(head);
         zombie.headSprite = Add<PackedSprite>(head);
-        zombie.zombieHead = Add<ZombieHead>(head);
+        GameObject headTrigger = Obj("HeadTrigger", head, 0, 0, 10);
+        Box(headTrigger, 0.9f, 0.9f, true);
+        zombie.zombieHead = Add<ZombieHead>(headTrigger);
         zombie.zombieHead.zombie = zombie;
         GameObject torso = Obj("Torso", root);
         Body(torso, true);

@@ -40,6 +40,12 @@ public abstract class HostTest
         return Get<SpriteText>(name).text;
     }
 
+    // Fires toward world point x, y: the touch that puts the reticle on the line from the shoot point.
+    protected static void Aim(float x, float y)
+    {
+        Host.Tap(0.5f * x - 4.5f, 0.5f * y - 5);
+    }
+
     // Opens level index (0-59) of theme 1, chapter 1, from the main menu, and lets it settle.
     protected static void PlayLevel(int index)
     {
