@@ -122,7 +122,9 @@ public static class Scenes
         Projectile<ProjectileBuck>("ProjectileBuck", bounce).projectilePrefab = plain;
         Projectile<ProjectileSplit>("ProjectileSplit", bounce).splitProjectile = plain;
         Projectile<ProjectileCannonBall>("ProjectileCannonBall", bounce);
-        Projectile<ProjectileGrenade>("ProjectileGrenade", bounce).explosion = explosion;
+        ProjectileGrenade grenade = Projectile<ProjectileGrenade>("ProjectileGrenade", bounce);
+        grenade.explosion = explosion;
+        grenade.rigidbody.mass = 20;
         Projectile<ProjectileLaser>("ProjectileLaser", bounce);
 
         Placed("Zombie", Zombie("Zombie", false, particles));

@@ -123,4 +123,143 @@ public class PlayTests : HostTest
         Host.Wait(11);
         Assert.Contains("sound: Groan", output.ToString());
     }
+
+    [Fact]
+    public void L4_BuckFiresTwoMoreAndSplitSplitsAtItsFirstHit()
+    {
+        PlayLevel(0);
+        Aim(-12, 9);
+        Host.Wait(0.1f);
+        Aim(-12, 9);
+        Host.Wait(0.1f);
+        Assert.Equal(3, Count("Projectile(Clone)"));
+        Aim(-6, 8);
+        while (Find("ProjectileSplit(Clone)"))
+        {
+            Engine.Frame();
+        }
+        Assert.Equal(5, Count("Projectile(Clone)"));
+    }
+
+    [Fact]
+    public void L4_ProjectilesEndAfterTheirBounces()
+    {
+        PlayLevel(0);
+        Collider wall = Get<Collider>("WallTop");
+        foreach (string kind in new[] { "Projectile", "ProjectileCannonBall", "ProjectileGrenade" })
+        {
+            Projectile p = (Projectile)Object.Instantiate(Resources.Load(kind, typeof(Projectile)), new Vector3(8, -2, 0), Quaternion.identity);
+            int bounces = 0;
+            while (p)
+            {
+                Engine.Frame();
+                Engine.Call(p, "OnCollisionEnter", new Collision { collider = wall });
+                bounces++;
+                Engine.Frame();
+            }
+            Assert.Equal(kind == "Projectile" ? 10 : kind == "ProjectileCannonBall" ? 5 : 3, bounces);
+        }
+        Assert.Contains("Explosion(Clone)", output.ToString() + Find("Explosion(Clone)"));
+    }
+
+    [Fact]
+    public void L4_CannonBallBreaksThroughGrenadeBlastsAndLaserPassesMirrors()
+    {
+        SavePlayerData.SetInt("thm1unlock", 1);
+        PlayLevel(1);
+        Aim(10, -8.5f);
+        Host.Wait(2.2f);
+        Assert.Null(Find("CrateBreakable"));
+        Assert.NotNull(Find("ProjectileCannonBall(Clone)"));
+        Aim(2, -5);
+        Host.Wait(1.2f);
+        Assert.Null(Find("ProjectileGrenade(Clone)"));
+        Assert.NotNull(Find("Explosion(Clone)"));
+        Assert.Null(Find("ZombieArmor").GetComponent<Zombie>());
+        Assert.Null(Find("StaticArmor"));
+        Aim(-3, -3);
+        Host.Wait(0.6f);
+        Assert.NotNull(Find("Mirror"));
+        Assert.NotNull(Find("ProjectileLaser(Clone)"));
+    }
+
+    [Fact]
+    public void L5_BarrelBlastKillsPushesAndSetsOffItsNeighbour()
+    {
+        SavePlayerData.SetInt("thm1unlock", 2);
+        PlayLevel(2);
+        Vector3 camera = Camera.main.transform.position;
+        Aim(2, -8);
+        Host.Wait(0.62f);
+        Assert.Equal(1, Count("Barrel"));
+        Assert.Null(Find("Projectile(Clone)"));
+        Assert.Equal(0, ZombieManager.GetZombieCount());
+        Assert.NotNull(Find("Points1500(Clone)"));
+        Assert.NotEqual(Vector3.zero, Get<Rigidbody>("Barrel").velocity);
+        Assert.NotEqual(camera, Camera.main.transform.position);
+        Assert.True(Get<Renderer>("LevelBackground").material.color.r > 0.5f);
+        Host.Wait(0.3f);
+        Assert.Equal(0, Count("Barrel"));
+        Host.Wait(1);
+        Assert.True(Vector3.Distance(camera, Camera.main.transform.position) < 0.4f);
+        Assert.NotEqual(Color.white, Get<Renderer>("LevelBackground").material.color);
+    }
+
+    [Fact]
+    public void L5_CratesMirrorsMagnetsAndProps()
+    {
+        PlayLevel(0);
+        Aim(8, 5);
+        Host.Wait(1.2f);
+        Assert.NotNull(Find("Crate"));
+        Assert.Null(Find("Projectile(Clone)"));
+        Assert.Contains("sound: Crate", output.ToString());
+
+        Host.Start(false);
+        SavePlayerData.SetInt("thm1unlock", 2);
+        PlayLevel(1);
+        Projectile p = (Projectile)Object.Instantiate(Resources.Load("ProjectileGrenade", typeof(Projectile)), new Vector3(-6, -3, 0), Quaternion.identity);
+        p.rigidbody.velocity = new Vector3(25, 0, 0);
+        ProjectileManager.liveProjectiles.Add(p);
+        Host.Wait(0.3f);
+        Assert.Null(Find("Mirror"));
+        Assert.Null(Find("ProjectileGrenade(Clone)"));
+        Projectile pulled = (Projectile)Object.Instantiate(Resources.Load("ProjectileLaser", typeof(Projectile)), new Vector3(3, 7, 0), Quaternion.identity);
+        pulled.rigidbody.velocity = new Vector3(0, 25, 0);
+        Engine.Frame();
+        Assert.True(pulled.rigidbody.velocity.x < 0);
+
+        Host.Start(false);
+        PlayLevel(2);
+        float prop = Find("RollingProp").transform.position.y;
+        Host.Wait(0.5f);
+        Assert.True(Find("RollingProp").transform.position.y < prop);
+        Get<Prop>("RollingProp").activeProp = false;
+        Get<Rigidbody>("RollingProp").Sleep();
+        prop = Find("RollingProp").transform.position.y;
+        Host.Wait(0.5f);
+        Assert.Equal(prop, Find("RollingProp").transform.position.y);
+        Assert.Equal(Find("Windmill").transform.position, Find("Rotor").transform.position);
+    }
+
+    [Fact]
+    public void L5_TriggerSendsItsPlatformOverAndBack()
+    {
+        SavePlayerData.SetInt("thm1unlock", 2);
+        PlayLevel(2);
+        Aim(2, 8);
+        Host.Wait(1);
+        Get<Projectile>("Projectile(Clone)").DestroyMe();
+        Assert.Equal("triggeron", Get<PackedSprite>("Trigger").playingAnim);
+        Host.Wait(2);
+        Assert.Equal(new Vector3(6, 2, 0), Find("TriggerMovingPlatform").transform.position);
+        Projectile p = (Projectile)Object.Instantiate(Resources.Load("Projectile", typeof(Projectile)), new Vector3(0, 8, 0), Quaternion.identity);
+        p.rigidbody.velocity = new Vector3(25, 0, 0);
+        ProjectileManager.liveProjectiles.Add(p);
+        Host.Wait(0.2f);
+        p.DestroyMe();
+        Host.Wait(2);
+        Assert.Equal("triggeroff", Get<PackedSprite>("Trigger").playingAnim);
+        Assert.Equal(new Vector3(6, 5, 0), Find("TriggerMovingPlatform").transform.position);
+    }
 }
