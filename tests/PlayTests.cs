@@ -262,4 +262,133 @@ public class PlayTests : HostTest
         Assert.Equal("triggeroff", Get<PackedSprite>("Trigger").playingAnim);
         Assert.Equal(new Vector3(6, 5, 0), Find("TriggerMovingPlatform").transform.position);
     }
+
+    [Fact]
+    public void L6_CompleteSavesProgressAndReturnsToTheLevelPanel()
+    {
+        PlayLevel(0);
+        Aim(0, -5);
+        Host.Wait(3);
+        Assert.Contains("Level complete: score 7000, stars 3", output.ToString());
+        Assert.Equal(7000, GRSavableInt.Get("score0").Value);
+        Assert.Equal(7000, SavePlayerData.GetInt("t1total"));
+        Assert.Equal(3, SavePlayerData.GetInt("lvstars0"));
+        Assert.Equal(3, SavePlayerData.GetInt("t1stars"));
+        Assert.Equal(1, SavePlayerData.GetInt("thm1unlock"));
+        Assert.Equal("MainMenu", Engine.loadedLevel);
+        Assert.NotNull(Find("Levels1"));
+        Assert.True(Get<UIButton>("Level2").controlIsEnabled);
+        Assert.Equal("star", Get<PackedSprite>("Star3").playingAnim);
+
+        PlayLevel(0);
+        Aim(8, 5);
+        Aim(0, -5);
+        Host.Wait(3);
+        Assert.Contains("Level complete: score 4000, stars 2", output.ToString());
+        Assert.Equal(7000, SavePlayerData.GetInt("t1total"));
+        Assert.Equal(3, SavePlayerData.GetInt("t1stars"));
+        Assert.Equal(3, SavePlayerData.GetInt("lvstars0"));
+    }
+
+    [Fact]
+    public void L6_TotalsGainOnlyTheImprovementAndUnlockNeverDrops()
+    {
+        new GRSavableInt { Value = 5000 }.Save("score0");
+        SavePlayerData.SetInt("t1total", 5000);
+        SavePlayerData.SetInt("lvstars0", 1);
+        SavePlayerData.SetInt("t1stars", 1);
+        SavePlayerData.SetInt("thm1unlock", 10);
+        PlayLevel(0);
+        Aim(0, -5);
+        Host.Wait(3);
+        Assert.Equal(7000, SavePlayerData.GetInt("t1total"));
+        Assert.Equal(3, SavePlayerData.GetInt("t1stars"));
+        Assert.Equal(10, SavePlayerData.GetInt("thm1unlock"));
+
+        PlayLevel(0);
+        PlayerPrefs.SetString("chapter", "2");
+        PlayerPrefs.SetInt("ltli", 240);
+        Aim(8, 5);
+        Aim(-6, 8);
+        Aim(0, -5);
+        Host.Wait(3);
+        Assert.Contains("Level complete: score 1000, stars 1", output.ToString());
+        Assert.Equal(1000, SavePlayerData.GetInt("t1total2"));
+        Assert.Equal(1, SavePlayerData.GetInt("t1stars2"));
+        Assert.Equal(1, SavePlayerData.GetInt("thm1unlock2"));
+        Assert.Equal(7000, SavePlayerData.GetInt("t1total"));
+    }
+
+    [Fact]
+    public void L7_OutOfProjectilesWithZombiesLeftFailsAndSavesNothing()
+    {
+        PlayLevel(0);
+        Aim(8, 5);
+        Aim(-6, 8);
+        Aim(8, 5);
+        Host.Wait(20);
+        Assert.Contains("Level failed: score 0, stars 0", output.ToString());
+        Assert.DoesNotContain("Level complete", output.ToString());
+        Assert.Null(GRSavableInt.Get("score0"));
+        Assert.Equal(0, SavePlayerData.GetInt("thm1unlock"));
+        Assert.Equal(0, SavePlayerData.GetInt("lvstars0"));
+        Assert.Equal("MainMenu", Engine.loadedLevel);
+        Assert.False(Get<UIButton>("Level2").controlIsEnabled);
+    }
+
+    [Fact]
+    public void L8_AirStrikeKillsEveryZombieAndCompletesTheLevel()
+    {
+        SavePlayerData.SetInt("thm1unlock", 1);
+        PlayLevel(1);
+        Do("press AirStrikeButton");
+        Assert.Equal(0, StoreController.AirStrikeCount());
+        Assert.Equal(10, Count("Bomb(Clone)"));
+        Assert.True(ProjectileManager.pauseUpdate > 0);
+        Host.Wait(3);
+        Assert.NotNull(Find("Explosion(Clone)"));
+        Assert.Equal(0, ZombieManager.GetZombieCount());
+        Assert.Contains("Level complete: score 9000, stars 3", output.ToString());
+
+        Host.Start(false);
+        PlayLevel(0);
+        Do("press AirStrikeButton", "wait 0.1");
+        Assert.Equal("MainMenu", Engine.loadedLevel);
+        Assert.NotNull(Find("Store"));
+        Assert.Null(Find("Main"));
+    }
+
+    [Fact]
+    public void T1_GridClickExplosionAndDistanceScore()
+    {
+        Engine.scenes["Tools"] = () =>
+        {
+            new GameObject("Main Camera").AddComponent<Camera>().transform.position = new Vector3(0, 0, -10);
+            new GameObject("Grid").AddComponent<DrawGrid>();
+            ExplotionAtMouseclick click = new GameObject("Click").AddComponent<ExplotionAtMouseclick>();
+            click.force = 1000;
+            click.radius = 5;
+            GameObject hero = new GameObject("Hero");
+            hero.AddComponent<Rigidbody>();
+            hero.transform.position = new Vector3(2, 0, 0);
+            ScoreCounter counter = new GameObject("Counter").AddComponent<ScoreCounter>();
+            counter.guitext = counter.gameObject.AddComponent<GUIText>();
+            counter.hero = hero;
+        };
+        ProjectileManager.canShootBullet = false;
+        Engine.LoadScene("Tools");
+        Engine.Frame();
+        Assert.True(ProjectileManager.canShootBullet);
+        Assert.Equal("Score: 0", Get<GUIText>("Counter").text);
+        Input.SetMouse(Camera.main.WorldToScreenPoint(Vector3.zero), true, true, false);
+        Engine.Frame();
+        Assert.True(Get<Rigidbody>("Hero").velocity.x > 5);
+        Host.Wait(1);
+        string score = "Score: " + (Mathf.FloorToInt(Find("Hero").transform.position.x) + 1);
+        Assert.Equal(score, Get<GUIText>("Counter").text);
+        Get<ScoreCounter>("Counter").GameOver();
+        Host.Wait(1);
+        Assert.Equal(score, Get<GUIText>("Counter").text);
+        Assert.Equal(0.75f, Get<GUIText>("Counter").material.color.g);
+    }
 }
