@@ -96,6 +96,18 @@ namespace UnityEngine
             {
                 Wake(go, go.activeSelf);
             }
+            DestroyQueued();
+        }
+
+        // The frame's destroys; a scene load ends its frame too, so what Awake destroyed goes
+        // before any Start.
+        private static void DestroyQueued()
+        {
+            foreach (Object o in destroyQueue.ToArray())
+            {
+                DestroyNow(o);
+            }
+            destroyQueue.Clear();
         }
 
         public static IEnumerable<GameObject> Active()
@@ -158,11 +170,7 @@ namespace UnityEngine
                 }
             }
             Send("LateUpdate");
-            foreach (Object o in destroyQueue.ToArray())
-            {
-                DestroyNow(o);
-            }
-            destroyQueue.Clear();
+            DestroyQueued();
             Input.EndFrame();
             if (pendingScene != null)
             {
