@@ -54,17 +54,22 @@ public class UIButton : MonoBehaviour
     }
 
     // For the host: returns false when the press was refused.
-    public virtual bool Press()
+    public bool Press()
     {
         if (!controlIsEnabled || (UIManager.instance && UIManager.instance.inputLocked))
         {
             return false;
         }
+        Pressed();
         if (scriptWithMethodToInvoke)
         {
             Engine.Call(scriptWithMethodToInvoke, methodToInvoke);
         }
         return true;
+    }
+
+    protected virtual void Pressed()
+    {
     }
 }
 
@@ -77,14 +82,9 @@ public class UIStateToggleBtn : UIButton
         StateNum = (StateNum + 1) % 2;
     }
 
-    public override bool Press()
+    protected override void Pressed()
     {
-        if (!controlIsEnabled || (UIManager.instance && UIManager.instance.inputLocked))
-        {
-            return false;
-        }
         ToggleState();
-        return base.Press();
     }
 }
 
