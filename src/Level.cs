@@ -26,12 +26,13 @@ public class Level : MonoBehaviour
         TextAsset data = (TextAsset)Resources.Load(PlayerPrefs.GetString(Prefs.LEVEL_TO_LOAD), typeof(TextAsset));
         foreach (string line in data.text.Split('\n'))
         {
-            if (line.Trim() == "")
+            string entry = line.Trim();
+            if (entry == "")
             {
                 continue;
             }
             Hashtable h = new Hashtable();
-            foreach (string pair in line.Trim().Split(';'))
+            foreach (string pair in entry.Split(';'))
             {
                 string[] kv = pair.Split('=');
                 h[kv[0]] = kv[1];
