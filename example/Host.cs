@@ -37,6 +37,9 @@ public static class Host
     {
         string[] words = line.Trim().Split(' ', StringSplitOptions.RemoveEmptyEntries);
         string verb = words.Length > 0 ? words[0] : "";
+        float x = 0, y = 0;
+        bool numbers = words.Length > 1 && float.TryParse(words[1], NumberStyles.Float, CultureInfo.InvariantCulture, out x)
+            && (words.Length < 3 || float.TryParse(words[2], NumberStyles.Float, CultureInfo.InvariantCulture, out y));
         if (verb == "quit")
         {
             return false;
@@ -54,9 +57,9 @@ public static class Host
                 Console.WriteLine(words[1] + " is disabled");
             }
         }
-        else if (verb == "tap" && words.Length == 3)
+        else if (verb == "tap" && words.Length == 3 && numbers)
         {
-            Tap(float.Parse(words[1], CultureInfo.InvariantCulture), float.Parse(words[2], CultureInfo.InvariantCulture));
+            Tap(x, y);
             return true;
         }
         else if (verb == "back")
@@ -67,9 +70,9 @@ public static class Host
         {
             Engine.Send("OnApplicationPause", false);
         }
-        else if (verb == "wait" && words.Length == 2)
+        else if (verb == "wait" && words.Length == 2 && numbers)
         {
-            Wait(float.Parse(words[1], CultureInfo.InvariantCulture));
+            Wait(x);
         }
         else if (verb == "show")
         {

@@ -133,22 +133,24 @@ public class MenuTests : HostTest
     public void M5_LevelButtonStartsItsLevelByGlobalIndex()
     {
         Host.Start(false);
-        Do("press Play", "press Theme1", "press Level2");
+        Do("press Play", "press Chapter2Tab", "press Theme1Chapter2", "press Level2");
         Assert.Equal("MainMenu", Engine.loadedLevel);
         Get<UIButton>("Level1").Press();
+        Assert.Equal(240, PlayerPrefs.GetInt("ltli"));
         Assert.Equal("Levels/0", PlayerPrefs.GetString("ltl"));
         Assert.False(Get<AudioSource>("MainMenu").isPlaying);
         Assert.True(Shown("Loading(Clone)"));
         Assert.True(UIManager.instance.inputLocked);
         Engine.Frame();
         Assert.Equal("LevelScene", Engine.loadedLevel);
+        Assert.True(Shown("Zombie") && Shown("Magnet"));
 
         SavePlayerData.SetInt("t1stars3", 60);
         SavePlayerData.SetInt("thm3unlock3", 5);
         Host.Start(true);
         Do("press Play", "press Chapter3Tab", "press Theme3Chapter3", "press Level6");
         Assert.Equal(5 + 120 + 480, PlayerPrefs.GetInt("ltli"));
-        Assert.Equal("Levels/605", PlayerPrefs.GetString("ltl"));
+        Assert.Equal("Levels/2", PlayerPrefs.GetString("ltl"));
         Engine.scenes["LevelSceneSmall"] = () => new GameObject("SmallLevel");
         Do("wait 0.1");
         Assert.Equal("LevelSceneSmall", Engine.loadedLevel);
