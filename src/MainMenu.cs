@@ -460,7 +460,7 @@ public class MainMenu : MonoBehaviour
 		
 		if(chNum == "3")
 		{
-			gcl = "938466 ";
+			gcl = "938466";
 		}
 		
 		PlayerPrefs.SetString("gcleaderboard", gcl);

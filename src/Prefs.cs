@@ -102,7 +102,7 @@ public class Prefs {
 	public const string THEME1_CH3_GAMECENTER_LEADERBOARD = "938426";
 	public const string THEME2_CH3_GAMECENTER_LEADERBOARD = "938436";
 	public const string THEME3_CH3_GAMECENTER_LEADERBOARD = "938456";
-	public const string THEME4_CH3_GAMECENTER_LEADERBOARD = "938466 ";
+	public const string THEME4_CH3_GAMECENTER_LEADERBOARD = "938466";
 	public const string TOTAL_GAMECENTER_LEADERBOARD = "656856"; 
 	
 	

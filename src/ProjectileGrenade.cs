@@ -6,6 +6,7 @@ public class ProjectileGrenade : Projectile
 
   private float radius = 3;
   private float power = 750.0f;
+  private bool exploded;
 
   void Start()
   {
@@ -53,6 +54,12 @@ public class ProjectileGrenade : Projectile
 
   void Explode()
   {
+    // Destroy waits for the frame's end, so a second hit in the same frame must not explode again.
+    if( exploded )
+    {
+      return;
+    }
+    exploded = true;
     Vector3 explosionPos = transform.position;
     Collider[] colliders = Physics.OverlapSphere( explosionPos, radius );
 

@@ -6,6 +6,6 @@ public class Windmill : MonoBehaviour
 
     private void Awake()
     {
-        rotor.transform.position = Vector3.zero;
+        rotor.transform.localPosition = Vector3.zero;
     }
 }

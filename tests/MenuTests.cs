@@ -96,7 +96,8 @@ public class MenuTests : HostTest
 
         string[][] boards =
         {
-            new[] { "Theme1", "655584" }, new[] { "Theme3Chapter3", "938456" }, new[] { "Theme4Chapter2", "715627" }
+            new[] { "Theme1", "655584" }, new[] { "Theme3Chapter3", "938456" }, new[] { "Theme4Chapter2", "715627" },
+            new[] { "Theme4Chapter3", "938466" }
         };
         SavePlayerData.SetInt("t1stars", 90);
         SavePlayerData.SetInt("t1stars3", 90);

@@ -240,6 +240,8 @@ public class PlayTests : HostTest
         Host.Wait(0.5f);
         Assert.Equal(prop, Find("RollingProp").transform.position.y);
         Assert.Equal(Find("Windmill").transform.position, Find("Rotor").transform.position);
+        GameObject windmill = (GameObject)Object.Instantiate(Resources.Load("Windmill"), new Vector3(-5, 4, 0), Quaternion.identity);
+        Assert.Equal(windmill.transform.position, windmill.GetComponent<Windmill>().rotor.transform.position);
     }
 
     [Fact]
