@@ -61,23 +61,23 @@ public class ScoreManager : MonoBehaviour
     if( showPoints )
     {
       pos.z = -4;
-      if( num == 250 )
+      if( num == Prefs.SCORE_CRATE )
       {
         Instantiate( instance.points250, pos, Quaternion.identity );
       }
-      else if( num == 1000 )
+      else if( num == Prefs.SCORE_ZOMBIE )
       {
         Instantiate( instance.points1000, pos, Quaternion.identity );
       }
-      else if( num == 1500 )
+      else if( num == Prefs.SCORE_ZOMBIE_OBJECTHIT )
       {
         Instantiate( instance.points1500, pos, Quaternion.identity );
       }
-      else if( num == 2000 )
+      else if( num == Prefs.SCORE_ZOMBIE_HEADSHOT )
       {
         Instantiate( instance.points2000, pos, Quaternion.identity );
       }
-      else if( num == 3000 )
+      else if( num == Prefs.SCORE_EXTRA_BULLET )
       {
         Instantiate( instance.points3000, pos, Quaternion.identity );
       }

@@ -162,7 +162,7 @@ public class Zombie : MonoBehaviour
                 {
                     bloodParticle.PlayParticleEffect();
                 }
-                ScoreManager.AddToScore(2000, explosionPos, true);
+                ScoreManager.AddToScore(Prefs.SCORE_ZOMBIE_HEADSHOT, explosionPos, true);
             }
             else if (!projectileKill)
             {
@@ -175,12 +175,12 @@ public class Zombie : MonoBehaviour
                     }
                 }
                 SoundManager.PlaySoundFX(gameObject);
-                ScoreManager.AddToScore(1500, explosionPos, true);
+                ScoreManager.AddToScore(Prefs.SCORE_ZOMBIE_OBJECTHIT, explosionPos, true);
             }
             else
             {
                 SoundManager.PlaySoundFX(gameObject);
-                ScoreManager.AddToScore(1000, explosionPos, true);
+                ScoreManager.AddToScore(Prefs.SCORE_ZOMBIE, explosionPos, true);
             }
             if (zombieHead)
             {

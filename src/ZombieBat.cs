@@ -93,12 +93,12 @@ public class ZombieBat : LevelSaveable
             else if (!projectileKill)
             {                
                 SoundManager.PlaySoundFX(batRagdoll.gameObject);
-                ScoreManager.AddToScore(1500, explosionPos, true);
+                ScoreManager.AddToScore(Prefs.SCORE_ZOMBIE_OBJECTHIT, explosionPos, true);
             }
             else
             {
                 SoundManager.PlaySoundFX(batRagdoll.gameObject);
-                ScoreManager.AddToScore(1000, explosionPos, true);
+                ScoreManager.AddToScore(Prefs.SCORE_ZOMBIE, explosionPos, true);
             }
             Destroy(collider);
             iTween.Stop(gameObject);
