@@ -53,11 +53,11 @@ public class ChapterSelectControl : MonoBehaviour
     {
         // Each call sets all three objects and tabs. A value outside 1 to 3 therefore hides every
         // chapter and deselects every tab.
-        chapter1.SetActiveRecursively(chapter == 1 ? true : false);
-        chapter1Tab.SetSelected((chapter == 1 ? true : false));
-        chapter2.SetActiveRecursively(chapter == 2 ? true : false);
-        chapter2Tab.SetSelected((chapter == 2 ? true : false));
-        chapter3.SetActiveRecursively(chapter == 3 ? true : false);
-        chapter3Tab.SetSelected((chapter == 3 ? true : false));
+        chapter1.SetActiveRecursively(chapter == 1);
+        chapter1Tab.SetSelected(chapter == 1);
+        chapter2.SetActiveRecursively(chapter == 2);
+        chapter2Tab.SetSelected(chapter == 2);
+        chapter3.SetActiveRecursively(chapter == 3);
+        chapter3Tab.SetSelected(chapter == 3);
     }
 }

@@ -1,7 +1,9 @@
+using UnityEngine;
+
 /// <summary>
 /// Removes its own game object in Awake when android is false or destroyIfAds is true.
 /// </summary>
-public class DeviceSpecific : UnityEngine.MonoBehaviour {
+public class DeviceSpecific : MonoBehaviour {
     public bool destroyIfAds;
     public bool destroyIfNoAds;
     public bool destroyWithNoIAP;
@@ -20,7 +22,7 @@ public class DeviceSpecific : UnityEngine.MonoBehaviour {
         }
         if (destroy) {
             // Unity defers the actual destruction until the end of the current frame.
-            UnityEngine.Object.Destroy(base.gameObject);
+            Destroy(gameObject);
         }
     }
 }

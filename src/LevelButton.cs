@@ -23,7 +23,7 @@ public class LevelButton : MonoBehaviour {
 	private void LoadStars () {
 		GameObject starObject = (GameObject)Object.Instantiate(MainMenu.instance.starsPrefab, gameObject.transform.position, Quaternion.identity);
 		starObject.transform.parent = gameObject.transform;
-		s = starObject.gameObject.GetComponent<MainMenuStar>();	
+		s = starObject.GetComponent<MainMenuStar>();	
 	}
 	
 	public void SetVisible(){

@@ -29,15 +29,15 @@ public class LevelSaveable : MonoBehaviour {
 
 	public virtual void SetData(Hashtable h)
 	{
-        Vector3 pos = new Vector3(float.Parse((string)h["posx"].ToString(), CultureInfo.InvariantCulture), 
-		                          float.Parse((string)h["posy"].ToString(), CultureInfo.InvariantCulture), 
-		                          float.Parse((string)h["posz"].ToString(), CultureInfo.InvariantCulture));
+        Vector3 pos = new Vector3(float.Parse(h["posx"].ToString(), CultureInfo.InvariantCulture), 
+		                          float.Parse(h["posy"].ToString(), CultureInfo.InvariantCulture), 
+		                          float.Parse(h["posz"].ToString(), CultureInfo.InvariantCulture));
 		transform.position = pos;
 
-		Quaternion quat = new Quaternion( float.Parse((string)h["quatx"].ToString(), CultureInfo.InvariantCulture), 
-		                                 float.Parse((string)h["quaty"].ToString(), CultureInfo.InvariantCulture), 
-		                                 float.Parse((string)h["quatz"].ToString(), CultureInfo.InvariantCulture), 
-		                                 float.Parse((string)h["quatw"].ToString(), CultureInfo.InvariantCulture));
+		Quaternion quat = new Quaternion( float.Parse(h["quatx"].ToString(), CultureInfo.InvariantCulture), 
+		                                 float.Parse(h["quaty"].ToString(), CultureInfo.InvariantCulture), 
+		                                 float.Parse(h["quatz"].ToString(), CultureInfo.InvariantCulture), 
+		                                 float.Parse(h["quatw"].ToString(), CultureInfo.InvariantCulture));
 		transform.rotation = quat;
 	}
 }

@@ -41,7 +41,7 @@ public class ScoreManager : MonoBehaviour
     score = new GRSavableInt();
     score.Value = 0;
     displayValue = 0;
-    instance.scoreText.Text = ( instance.score.Value ) + ( string.Empty );
+    instance.scoreText.Text = instance.score.Value + string.Empty;
   }
 
   void OnDestroy()
@@ -95,7 +95,7 @@ public class ScoreManager : MonoBehaviour
         amount = difference;
 
       displayValue += amount;
-      instance.scoreText.Text = displayValue + ( string.Empty );
+      instance.scoreText.Text = displayValue + string.Empty;
     }
   }
 

@@ -54,7 +54,7 @@ public class SoundManager : MonoBehaviour
     {
       if( PlayerPrefs.HasKey( PREF_SOUND_EFFECTS ) )
       {
-        isOn = ( PlayerPrefs.GetInt( PREF_SOUND_EFFECTS ) == 1 ) ? true : false;
+        isOn = PlayerPrefs.GetInt( PREF_SOUND_EFFECTS ) == 1;
         if( isOn )
         {
           soundfxValue = SOUND_ON;
@@ -81,7 +81,7 @@ public class SoundManager : MonoBehaviour
 
   public static void SetSoundFX( bool on )
   {
-    PlayerPrefs.SetInt( PREF_SOUND_EFFECTS, ( on ) ? 1 : 0 );
+    PlayerPrefs.SetInt( PREF_SOUND_EFFECTS, on ? 1 : 0 );
     if( on )
     {
       soundfxValue = SOUND_ON;
@@ -121,7 +121,7 @@ public class SoundManager : MonoBehaviour
     {
       if( PlayerPrefs.HasKey( PREF_MUSIC ) )
       {
-        isOn = ( PlayerPrefs.GetInt( PREF_MUSIC ) == 1 ) ? true : false;
+        isOn = PlayerPrefs.GetInt( PREF_MUSIC ) == 1;
       }
 
       if( isOn )
@@ -149,7 +149,7 @@ public class SoundManager : MonoBehaviour
 
   public static void SetMusic( bool on )
   {
-    PlayerPrefs.SetInt( PREF_MUSIC, ( on ) ? 1 : 0 );
+    PlayerPrefs.SetInt( PREF_MUSIC, on ? 1 : 0 );
 
     if( on )
     {

@@ -1,9 +1,11 @@
+using UnityEngine;
+
 /// <summary>
 /// Deactivates the assigned backdrop and its children on request.
 /// </summary>
-public class StoreBackground : UnityEngine.MonoBehaviour
+public class StoreBackground : MonoBehaviour
 {
-	public UnityEngine.GameObject pleaseWaitBackground;
+	public GameObject pleaseWaitBackground;
 	
 	public void HideBackground()
 	{

@@ -141,7 +141,7 @@ public class ZombieBat : LevelSaveable
 
         pathEaseType = (iTween.EaseType)Enum.Parse(typeof(iTween.EaseType), (string)h["pathEaseType"], true);
         pathTime = float.Parse(h["pathTime"].ToString(), CultureInfo.InvariantCulture);
-        pingPongLoop = int.Parse(h["pathPingPong"].ToString()) == 0 ? false : true;
+        pingPongLoop = int.Parse(h["pathPingPong"].ToString()) != 0;
         int count = int.Parse(h["pathCount"].ToString());
         zombiePath = new Transform[count];
         for (int i = 0; i < count; i++)
