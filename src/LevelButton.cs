@@ -43,9 +43,7 @@ public class LevelButton : MonoBehaviour {
 				unlockPref = "thm1unlock" + chapterNum;
 			}
 			
-			bool prog = false;
-			
-			if(prog || IsLocked()) {
+			if(IsLocked()) {
 				thisButton.controlIsEnabled = false;
 				levelNumber.Hide(true);
 				if (s != null) {
@@ -65,8 +63,8 @@ public class LevelButton : MonoBehaviour {
 	}
 	
 	private bool IsLocked () {
-		int getStuff = SavePlayerData.GetInt(unlockPref);
-		if(levelIndex > getStuff) {
+		int levelsUnlocked = SavePlayerData.GetInt(unlockPref);
+		if(levelIndex > levelsUnlocked) {
 			return true;
 		}
 		else {

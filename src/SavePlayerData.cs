@@ -2,18 +2,18 @@ using UnityEngine;
 
 public class SavePlayerData : MonoBehaviour
 {
-  private static int _zk = 9944321;
+  private static int saveMask = 9944321;
 
   public static void SetInt( string id, int val )
   {
-    PlayerPrefs.SetInt( GRHash.GetHash( id ), val ^ _zk );
+    PlayerPrefs.SetInt( GRHash.GetHash( id ), val ^ saveMask );
   }
 
   public static int GetInt( string id )
   {
     string goodHash = GRHash.GetHash( id );
     if( PlayerPrefs.HasKey( goodHash ) )
-      return ( PlayerPrefs.GetInt( goodHash ) ^ _zk );
+      return ( PlayerPrefs.GetInt( goodHash ) ^ saveMask );
     else
       return 0;
   }
